@@ -1421,7 +1421,6 @@ internal partial class Module
     /// Each corner gets its own position, angle, angle step, radius and radius step, packed into
     /// the same 76-byte record. The angle-step and radius-step slots overlap the m_a/m_ma and
     /// s1..s4 fields used by other unit kinds, so a unit must be read according to its own kind.
-    /// b_paturn is not written here, so the slot keeps whatever pattern it held before.
     /// </summary>
     public unsafe static void e_industry_add_polygon_arc(Ce_industry* self, short b_paturn, short x1, short y1, short a1, short ma1, short r1, short ar1, short x2, short y2, short a2, short ma2, short r2, short ar2, short x3, short y3, short a3, short ma3, short r3, short ar3, short x4, short y4, short a4, short ma4, short r4, short ar4, short mx, short my, short c_paturn, short count, short wait, short level)
     {
@@ -1431,6 +1430,7 @@ internal partial class Module
         else
         {
             short unit = e_industry_find_free_unit(self, level);
+            *(short*)((nint)self + 16988 + level * 38000 + unit * 76) = b_paturn;
             *(short*)((nint)self + 16988 + level * 38000 + unit * 76 + 12) = x1;
             *(short*)((nint)self + 16988 + level * 38000 + unit * 76 + 20) = y1;
             *(short*)((nint)self + 16988 + level * 38000 + unit * 76 + 52) = a1;
