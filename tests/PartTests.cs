@@ -58,9 +58,8 @@ public unsafe class PartTests
     {
         Clib_buffer* lib = Engine.New<Clib_buffer>();
         Module.lib_buffer_init(lib);
-        // Entry 2 needs 6 points from items 35..38: two full (2 each) and one partial (1) make 5.
+        // Entry 2 needs 6 points from items 35..38: one full (2) and one partial (1) make half.
         *(int*)((nint)lib + 35 * 4) = 10;
-        *(int*)((nint)lib + 36 * 4) = 10;
         *(int*)((nint)lib + 37 * 4) = 1;
         Module.lib_buffer_check(lib, 1);
         Assert.Equal(3, State(lib, 1));
@@ -105,9 +104,10 @@ public unsafe class PartTests
         Assert.Equal(2, *(short*)((nint)s + 3330));
         // The same priority again only 100 ms after the last start.
         int end = *(int*)((nint)s + 3332);
+        Thread.Sleep(30);
         Module.s_industry_play(s, 3, 0);
         Assert.Equal(end, *(int*)((nint)s + 3332));
-        Thread.Sleep(150);
+        Thread.Sleep(120);
         Module.s_industry_play(s, 3, 0);
         Assert.NotEqual(end, *(int*)((nint)s + 3332));
         Module.s_industry_reserve(s, 4, 2);

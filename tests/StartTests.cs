@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Threading.Tasks;
@@ -29,7 +30,16 @@ public class StartTests
             }
             Assert.True(exited);
             Assert.Equal(0, program.ExitCode);
-            Assert.Contains("BitBlt dc=", await errors);
+            // The frame blits to the window (flip) and to the back buffer (copy_dirty).
+            var targets = new HashSet<string>();
+            foreach (string line in (await errors).Split('\n'))
+            {
+                if (line.StartsWith("BitBlt "))
+                {
+                    targets.Add(line.Split(' ')[1]);
+                }
+            }
+            Assert.Equal(2, targets.Count);
         }
     }
 }
