@@ -1,4 +1,3 @@
-using System.Runtime.InteropServices;
 using Xunit;
 
 public unsafe class ScoreTests
