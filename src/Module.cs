@@ -55,7 +55,7 @@ internal partial class Module
     {
         if (*(byte*)((nint)self + nomber * 56 + 28) != 0)
         {
-            return *(int*)(*(int*)((nint)self + nomber * 56 + 12));
+            return *(int*)(*(uint*)((nint)self + nomber * 56 + 12));
         }
         return *(int*)((nint)self + nomber * 56 + 4);
     }
@@ -64,7 +64,7 @@ internal partial class Module
     {
         if (*(byte*)((nint)self + nomber * 56 + 29) != 0)
         {
-            return *(int*)(*(int*)((nint)self + nomber * 56 + 16));
+            return *(int*)(*(uint*)((nint)self + nomber * 56 + 16));
         }
         return *(int*)((nint)self + nomber * 56 + 8);
     }
@@ -73,7 +73,7 @@ internal partial class Module
     {
         if (*(byte*)((nint)self + nomber * 56 + 30) != 0)
         {
-            return *(int*)(*(int*)((nint)self + nomber * 56 + 24));
+            return *(int*)(*(uint*)((nint)self + nomber * 56 + 24));
         }
         return *(int*)((nint)self + nomber * 56 + 40);
     }
@@ -82,7 +82,7 @@ internal partial class Module
     {
         if (*(byte*)((nint)self + nomber * 56 + 31) != 0)
         {
-            return *(int*)(*(int*)((nint)self + nomber * 56 + 20));
+            return *(int*)(*(uint*)((nint)self + nomber * 56 + 20));
         }
         return *(int*)((nint)self + nomber * 56 + 32);
     }
@@ -91,7 +91,7 @@ internal partial class Module
     /// Draws one live unit of the level at 295270 in the pass at 286. Remaining frames c (315544)
     /// and duration mc (315546) give the factors c/mc at 315536 for scale and t/mc at 315540 for
     /// select_color, with t = mc - c frames elapsed. Angles index the tables at (angle + 128) &amp;
-    /// 511, up positive. The drawn box, widened by the pen size, is marked dirty.
+    /// 511, 0 right and 128 down as e_math_get_angle measures. The drawn box, widened by the pen size, is marked dirty.
     /// </summary>
     public unsafe static void akx(Ce_industry* self, HDC__** hdc, Cunit* z_unit)
     {
@@ -111,15 +111,15 @@ internal partial class Module
             int angle = (*(short*)((nint)z_unit + 52) + *(short*)((nint)z_unit + 54) * t + 128) & 511;
             short radius = e_industry_scale(self, *(short*)((nint)z_unit + 44), *(short*)((nint)z_unit + 46));
             int x = (int)(double)(*(short*)((nint)z_unit + 12) + *(short*)((nint)z_unit + 60) * t + *(float*)((nint)self + 9216 + angle * 4) * radius);
-            int y = (int)(double)(*(short*)((nint)z_unit + 20) + *(short*)((nint)z_unit + 62) * t - *(float*)((nint)self + 7164 + angle * 4) * radius);
+            int y = (int)(double)(*(short*)((nint)z_unit + 20) + *(short*)((nint)z_unit + 62) * t + *(float*)((nint)self + 7164 + angle * 4) * radius);
             int w = e_industry_scale(self, *(short*)((nint)z_unit + 28), *(short*)((nint)z_unit + 30));
             int h = ((*(short*)z_unit == 2) ? e_industry_scale(self, *(short*)((nint)z_unit + 32), *(short*)((nint)z_unit + 34)) : w);
             // Each pass of a level with a pattern count draws the shape smaller.
             short passes = *(short*)((nint)self + 272 + *(short*)((nint)self + 295270) * 2);
             if (passes > 0)
             {
-                w = w * (passes - *(short*)((nint)self + 286)) / passes;
-                h = h * (passes - *(short*)((nint)self + 286)) / passes;
+                w = w * (passes - *(short*)((nint)self + 286) + 1) / passes;
+                h = h * (passes - *(short*)((nint)self + 286) + 1) / passes;
             }
             x1 = x - w;
             y1 = y - h;
@@ -153,7 +153,7 @@ internal partial class Module
                     int angle = (*(short*)((nint)z_unit + 52 + i * 2) + *(short*)((nint)z_unit + 36 + i * 2) * t + 128) & 511;
                     int radius = *(short*)((nint)z_unit + 44 + i * 2) + *(short*)((nint)z_unit + 28 + i * 2) * t;
                     x += (int)(double)(*(float*)((nint)self + 9216 + angle * 4) * radius);
-                    y -= (int)(double)(*(float*)((nint)self + 7164 + angle * 4) * radius);
+                    y += (int)(double)(*(float*)((nint)self + 7164 + angle * 4) * radius);
                 }
                 *(int*)((nint)points + i * 8) = x;
                 *(int*)((nint)points + i * 8 + 4) = y;

@@ -2874,7 +2874,7 @@ internal partial class Module
             while (*(byte*)((nint)self + *(short*)((nint)self + 43046) * 36 + 8) == 0)
             {
                 *(short*)((nint)self + 43046) = (short)(*(short*)((nint)self + 43046) + 1);
-                if (*(short*)((nint)self + 43046) >= 128)
+                if (*(short*)((nint)self + 43046) > 128)
                 {
                     return 0;
                 }

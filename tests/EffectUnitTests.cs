@@ -52,6 +52,17 @@ public unsafe class EffectUnitTests
         Assert.Equal(0, Module.u_industry_search_next(u));
         Module.u_industry_reset_search(u);
         Assert.Equal(3, Module.u_industry_search_rect(u, 0, 0, 20, 25, 2));
+        // A lone unit in the last slot, 128, is found too.
+        while (Module.u_industry_create(u, 2, 0, 0f, 0f, 10, 0, 0, 0f, 0f, 0, 0) < 128)
+        {
+        }
+        for (short slot = 1; slot < 128; slot++)
+        {
+            Module.u_industry_delete(u, slot);
+        }
+        Module.u_industry_reset_search(u);
+        Assert.Equal(128, Module.u_industry_search_next(u));
+        Assert.Equal(0, Module.u_industry_search_next(u));
     }
 
     [Fact]
