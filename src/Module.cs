@@ -91,7 +91,8 @@ internal partial class Module
     /// Draws one live unit of the level at 295270 in the pass at 286. Remaining frames c (315544)
     /// and duration mc (315546) give the factors c/mc at 315536 for scale and t/mc at 315540 for
     /// select_color, with t = mc - c frames elapsed. Angles index the tables at (angle + 128) &amp;
-    /// 511, 0 right and 128 down as e_math_get_angle measures. The drawn box, widened by the pen size, is marked dirty.
+    /// 511, 0 right and 128 down as e_math_get_angle measures. The drawn box, widened by the pen
+    /// size, is marked dirty.
     /// </summary>
     public unsafe static void akx(Ce_industry* self, HDC__** hdc, Cunit* z_unit)
     {
