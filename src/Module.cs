@@ -297,19 +297,27 @@ internal partial class Module
     }
 
     /// <summary>
+    /// Pinned, zeroed memory for an engine object, as a C++ global starts.
+    /// </summary>
+    public unsafe static T* new_zeroed<T>() where T : unmanaged
+    {
+        return (T*)GCHandle.Alloc(new byte[sizeof(T)], GCHandleType.Pinned).AddrOfPinnedObject();
+    }
+
+    /// <summary>
     /// WinMain's work: the engine objects, zeroed as C++ globals are and constructed, a 640x480
     /// window with its screen buffers and a 16 ms frame timer, then the message loop.
     /// </summary>
     public unsafe static int Main()
     {
         srand(GetTickCount());
-        e_industry = (Ce_industry*)GCHandle.Alloc(new byte[sizeof(Ce_industry)], GCHandleType.Pinned).AddrOfPinnedObject();
-        c_industry = (Cc_industry*)GCHandle.Alloc(new byte[sizeof(Cc_industry)], GCHandleType.Pinned).AddrOfPinnedObject();
-        u_industry = (Cu_industry*)GCHandle.Alloc(new byte[sizeof(Cu_industry)], GCHandleType.Pinned).AddrOfPinnedObject();
-        s_industry = (Cs_industry*)GCHandle.Alloc(new byte[sizeof(Cs_industry)], GCHandleType.Pinned).AddrOfPinnedObject();
-        lib_buffer = (Clib_buffer*)GCHandle.Alloc(new byte[sizeof(Clib_buffer)], GCHandleType.Pinned).AddrOfPinnedObject();
-        f_industry = (Cf_industry*)GCHandle.Alloc(new byte[sizeof(Cf_industry)], GCHandleType.Pinned).AddrOfPinnedObject();
-        e_math = (Ce_math*)GCHandle.Alloc(new byte[sizeof(Ce_math)], GCHandleType.Pinned).AddrOfPinnedObject();
+        e_industry = new_zeroed<Ce_industry>();
+        c_industry = new_zeroed<Cc_industry>();
+        u_industry = new_zeroed<Cu_industry>();
+        s_industry = new_zeroed<Cs_industry>();
+        lib_buffer = new_zeroed<Clib_buffer>();
+        f_industry = new_zeroed<Cf_industry>();
+        e_math = new_zeroed<Ce_math>();
         c_industry_init(c_industry);
         u_industry_init(u_industry);
         s_industry_init(s_industry);

@@ -15,7 +15,7 @@ public unsafe class EffectUnitTests
     [Fact]
     public void A_unit_waits_flashes_moves_and_at_life_end_spawns_children_and_chains()
     {
-        Cu_industry* u = Engine.New<Cu_industry>();
+        Cu_industry* u = Module.new_zeroed<Cu_industry>();
         Module.u_industry_init(u);
         // Type 1 status 0 lives 2 frames moving (1, 0), then spawns type 2 statuses 0..1 and
         // becomes type 1 status 1, which lives 50 frames moving (0, 2).
@@ -68,7 +68,7 @@ public unsafe class EffectUnitTests
     [Fact]
     public void Checks_delete_at_life_end_and_outside_the_area()
     {
-        Cu_industry* u = Engine.New<Cu_industry>();
+        Cu_industry* u = Module.new_zeroed<Cu_industry>();
         Module.u_industry_init(u);
         Module.u_industry_set_status(u, 1, 0, 1, 0, 1, 0, 3f, 0f, 0, 0, 0, 4, 4, 0, 0, 0);
         Module.u_industry_set_status(u, 1, 1, 0, 0, 0, 0, 3f, 0f, 0, 0, 0, 4, 4, 0, 0, 0);
@@ -91,7 +91,7 @@ public unsafe class EffectUnitTests
     [Fact]
     public void Search_rect_finds_overlapping_inside_and_covering_boxes()
     {
-        Cu_industry* u = Engine.New<Cu_industry>();
+        Cu_industry* u = Module.new_zeroed<Cu_industry>();
         Module.u_industry_init(u);
         Module.u_industry_set_status(u, 1, 0, 0, 0, 10, 0, 0f, 0f, 0, 0, 0, 4, 4, 0, 0, 0);
         Module.u_industry_create(u, 1, 0, 50f, 50f, 0, 0, 0, 0f, 0f, 0, 0);

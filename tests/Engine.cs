@@ -5,14 +5,9 @@ using System.Runtime.InteropServices;
 // Engine objects as the start makes them: zeroed memory, then the engine's own constructors.
 internal static unsafe class Engine
 {
-    public static T* New<T>() where T : unmanaged
-    {
-        return (T*)GCHandle.Alloc(new byte[sizeof(T)], GCHandleType.Pinned).AddrOfPinnedObject();
-    }
-
     public static Ce_industry* Effects()
     {
-        Ce_industry* e = New<Ce_industry>();
+        Ce_industry* e = Module.new_zeroed<Ce_industry>();
         Module.e_math_init((Ce_math*)((nint)e + 7164));
         return e;
     }

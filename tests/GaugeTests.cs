@@ -29,7 +29,7 @@ public unsafe class GaugeTests
     [Fact]
     public void A_gauge_moves_by_its_style_clamps_and_posts_its_enabled_messages_in_order()
     {
-        Cc_industry* c = Engine.New<Cc_industry>();
+        Cc_industry* c = Module.new_zeroed<Cc_industry>();
         Module.c_industry_init(c);
         Module.c_industry_create_count(c, 3, 95, 0, 100, 2, 2, 1, 99);
         Module.c_industry_set_message(c, 3, 0, 7);
@@ -55,7 +55,7 @@ public unsafe class GaugeTests
     [Fact]
     public void Styles_5_and_6_stop_on_the_target_and_wrap_with_message_4()
     {
-        Cc_industry* c = Engine.New<Cc_industry>();
+        Cc_industry* c = Module.new_zeroed<Cc_industry>();
         Module.c_industry_init(c);
         Module.c_industry_create_count(c, 1, 10, 0, 100, 7, 5, 0, 20);
         Module.c_industry_create_count(c, 2, 96, 0, 100, 5, 6, 0, 50);
@@ -74,7 +74,7 @@ public unsafe class GaugeTests
     [Fact]
     public void The_message_ring_wraps_and_keeps_the_last_256()
     {
-        Cc_industry* c = Engine.New<Cc_industry>();
+        Cc_industry* c = Module.new_zeroed<Cc_industry>();
         Module.c_industry_init(c);
         Module.c_industry_create_count(c, 0, 0, 0, 10, 0, 6, 0, 0);
         Module.c_industry_set_message(c, 0, 4, 1);

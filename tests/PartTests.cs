@@ -6,7 +6,7 @@ public unsafe class PartTests
     [Fact]
     public void Get_angle_reads_each_octant_and_get_distance_is_euclidean()
     {
-        Ce_math* m = Engine.New<Ce_math>();
+        Ce_math* m = Module.new_zeroed<Ce_math>();
         Module.e_math_init(m);
         int[,] targets = { { 10, -5 }, { 10, 5 }, { 5, 10 }, { -5, 10 }, { -10, 5 }, { -10, -5 }, { -5, -10 }, { 5, -10 } };
         int[] angles = { 490, 22, 106, 150, 234, 278, 362, 406 };
@@ -20,7 +20,7 @@ public unsafe class PartTests
     [Fact]
     public void Formations_spread_positions_and_search_live_records_by_level()
     {
-        Cf_industry* f = Engine.New<Cf_industry>();
+        Cf_industry* f = Module.new_zeroed<Cf_industry>();
         Module.f_industry_set_range(f, 10, 14, 0, 100, 50, 10, 0, 8);
         Assert.Equal(50, *(short*)((nint)f + 12 * 6));
         Assert.Equal(30, *(short*)((nint)f + 12 * 6 + 2));
@@ -56,7 +56,7 @@ public unsafe class PartTests
     [Fact]
     public void Library_check_unlocks_met_entries_through_state_3_and_half_met_ones_to_1()
     {
-        Clib_buffer* lib = Engine.New<Clib_buffer>();
+        Clib_buffer* lib = Module.new_zeroed<Clib_buffer>();
         Module.lib_buffer_init(lib);
         // Entry 2 needs 6 points from items 35..38: one full (2) and one partial (1) make half.
         *(int*)((nint)lib + 35 * 4) = 10;
@@ -88,7 +88,7 @@ public unsafe class PartTests
     [Fact]
     public void A_sound_plays_over_a_lower_priority_or_with_power_and_a_reserved_one_when_its_count_runs_out()
     {
-        Cs_industry* s = Engine.New<Cs_industry>();
+        Cs_industry* s = Module.new_zeroed<Cs_industry>();
         Module.s_industry_init(s);
         SetSound(s, 1, 100000, 5);
         SetSound(s, 2, 100000, 9);
@@ -121,7 +121,7 @@ public unsafe class PartTests
     [Fact]
     public void A_full_reserve_queue_drops_the_request()
     {
-        Cs_industry* s = Engine.New<Cs_industry>();
+        Cs_industry* s = Module.new_zeroed<Cs_industry>();
         for (short i = 0; i < 64; i++)
         {
             Module.s_industry_reserve(s, i, 5);
