@@ -47,6 +47,11 @@ internal partial class Module
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern uint SetTimer(HWND__* p0, uint p1, uint p2, void* p3);
 
+    [DllImport("GDI32.dll", CallingConvention = CallingConvention.Winapi)]
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int DeleteObject(void* p0);
+
     /// <summary>
     /// A link flag (28..31) makes the value come from the linked 32-bit pointer (12, 16, 24, 20)
     /// instead of the gauge's own field (4, 8, 40, 32).

@@ -865,7 +865,7 @@ internal partial class Module
                 int green = g1 + (g2 - g1) * i / (count - 1);
                 int blue = b1 + (b2 - b1) * i / (count - 1);
                 *(int*)((nint)self + 2636 + (i + result) * 8) = (int)CreatePen(0, size_1 + (size_2 - size_1) * i / (count - 1), (uint)(byte)red | (uint)(byte)green << 8 | (uint)(byte)blue << 16);
-                *(sbyte*)((nint)self + 2636 + (i + result) * 8 + 4) = (sbyte)(size_1 + (size_2 - size_1) * i / count);
+                *(sbyte*)((nint)self + 2636 + (i + result) * 8 + 4) = (sbyte)(size_1 + (size_2 - size_1) * i / (count - 1));
             }
         }
         return result;
@@ -1243,10 +1243,18 @@ internal partial class Module
     {
         for (int i = 0; i < 256; i++)
         {
+            if (*(sbyte*)((nint)self + 2636 + i * 8 + 4) != 0)
+            {
+                DeleteObject((void*)(*(int*)((nint)self + 2636 + i * 8)));
+            }
             *(sbyte*)((nint)self + 2636 + i * 8 + 4) = 0;
         }
         for (int i = 0; i < 256; i++)
         {
+            if (*(sbyte*)((nint)self + 308 + i * 8 + 4) != 0)
+            {
+                DeleteObject((void*)(*(int*)((nint)self + 308 + i * 8)));
+            }
             *(sbyte*)((nint)self + 308 + i * 8 + 4) = 0;
         }
     }
@@ -1255,8 +1263,7 @@ internal partial class Module
     /// Pattern type 1 has no pen width, so it gives 0. Otherwise the pen index advances with
     /// elapsed time: base + field6 * elapsed / duration * field4. For example, field6 4, elapsed
     /// 15, duration 30 and field4 3 give base + 4*15/30*3 = base + 6. The integer divide happens
-    /// before the multiply by field4. The returned value is the size byte stored with the pen, not
-    /// the width of the GDI pen itself.
+    /// before the multiply by field4. The returned value is the size byte stored with the pen.
     /// </summary>
     public unsafe static short e_industry_get_pen_size(Ce_industry* self, Cunit* z_unit)
     {
@@ -1832,7 +1839,7 @@ internal partial class Module
             int green = g1 + (g2 - g1) * i / (count - 1);
             int blue = b1 + (b2 - b1) * i / (count - 1);
             *(int*)((nint)self + 2636 + (i + first) * 8) = (int)CreatePen(0, size_1 + (size_2 - size_1) * i / (count - 1), (uint)(byte)red | (uint)(byte)green << 8 | (uint)(byte)blue << 16);
-            *(sbyte*)((nint)self + 2636 + (i + first) * 8 + 4) = (sbyte)(size_1 + (size_2 - size_1) * i / count);
+            *(sbyte*)((nint)self + 2636 + (i + first) * 8 + 4) = (sbyte)(size_1 + (size_2 - size_1) * i / (count - 1));
         }
     }
 
@@ -2687,13 +2694,16 @@ internal partial class Module
     }
 
     /// <summary>
-    /// The slot written is the cursor that find_free leaves in 43060. Counts in 43044 and the
-    /// status fields come from apply_status, so the table for the type and status must be set
-    /// first.
+    /// The slot written is the cursor that find_free leaves in 43060; when all 128 are live,
+    /// nothing is written and 0 is returned. Counts in 43044 and the status fields come from
+    /// apply_status, so the table for the type and status must be set first.
     /// </summary>
     public unsafe static short u_industry_create(Cu_industry* self, sbyte in_type, sbyte in_status, float in_x, float in_y, short in_count, short in_flash, short in_hp, float in_mx, float in_my, short in_wait, short in_sub)
     {
-        u_industry_find_free(self);
+        if (u_industry_find_free(self) == 0)
+        {
+            return 0;
+        }
         *(sbyte*)((nint)self + *(short*)((nint)self + 43060) * 36 + 8) = 1;
         *(short*)((nint)self + *(short*)((nint)self + 43060) * 36 + 24) = in_count;
         *(short*)((nint)self + *(short*)((nint)self + 43060) * 36 + 26) = in_flash;

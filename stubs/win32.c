@@ -74,6 +74,15 @@ intptr_t CreateCompatibleDC(intptr_t hdc) { return new_handle(DC); }
 
 intptr_t CreateCompatibleBitmap(intptr_t hdc, int width, int height) { return new_handle(BITMAP); }
 
+/* Stock objects are not deleted; a deleted handle is no longer selected or deleted again. */
+int DeleteObject(intptr_t object)
+{
+    if (object < 32 || object >= HANDLES || kind[object] == 0)
+        return 0;
+    kind[object] = 0;
+    return 1;
+}
+
 /* 0..5 are brushes, 6..8 pens (5 the null brush, 8 the null pen), the rest fonts and palettes. */
 intptr_t GetStockObject(int object)
 {

@@ -52,10 +52,13 @@ public unsafe class EffectUnitTests
         Assert.Equal(0, Module.u_industry_search_next(u));
         Module.u_industry_reset_search(u);
         Assert.Equal(3, Module.u_industry_search_rect(u, 0, 0, 20, 25, 2));
-        // A lone unit in the last slot, 128, is found too.
+        // With all 128 slots live, create takes none; a lone unit in the last slot, 128, is found.
         while (Module.u_industry_create(u, 2, 0, 0f, 0f, 10, 0, 0, 0f, 0f, 0, 0) < 128)
         {
         }
+        Assert.Equal(0, Module.u_industry_create(u, 1, 0, 0f, 0f, 10, 0, 0, 0f, 0f, 0, 0));
+        Assert.Equal(128, Live(u));
+        Assert.Equal(2, *(sbyte*)(Slot(u, 128) + 12));
         for (short slot = 1; slot < 128; slot++)
         {
             Module.u_industry_delete(u, slot);
