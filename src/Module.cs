@@ -56,7 +56,7 @@ internal partial class Module
     /// A link flag (28..31) makes the value come from the linked 32-bit pointer (12, 16, 24, 20)
     /// instead of the gauge's own field (4, 8, 40, 32).
     /// </summary>
-    public unsafe static int ajt(Cc_industry* self, short nomber)
+    public unsafe static int c_industry_get_max(Cc_industry* self, short nomber)
     {
         if (*(byte*)((nint)self + nomber * 56 + 28) != 0)
         {
@@ -65,7 +65,7 @@ internal partial class Module
         return *(int*)((nint)self + nomber * 56 + 4);
     }
 
-    public unsafe static int aju(Cc_industry* self, short nomber)
+    public unsafe static int c_industry_get_min(Cc_industry* self, short nomber)
     {
         if (*(byte*)((nint)self + nomber * 56 + 29) != 0)
         {
@@ -74,7 +74,7 @@ internal partial class Module
         return *(int*)((nint)self + nomber * 56 + 8);
     }
 
-    public unsafe static int ajv(Cc_industry* self, short nomber)
+    public unsafe static int c_industry_get_target(Cc_industry* self, short nomber)
     {
         if (*(byte*)((nint)self + nomber * 56 + 30) != 0)
         {
@@ -83,7 +83,7 @@ internal partial class Module
         return *(int*)((nint)self + nomber * 56 + 40);
     }
 
-    public unsafe static int ajw(Cc_industry* self, short nomber)
+    public unsafe static int c_industry_get_move(Cc_industry* self, short nomber)
     {
         if (*(byte*)((nint)self + nomber * 56 + 31) != 0)
         {

@@ -407,8 +407,8 @@ internal partial class Module
                 }
                 sbyte limit_state = c_industry_get_limit_state(self, i);
                 sbyte target_state = c_industry_get_target_state(self, i);
-                // Move styles 1..6. Styles 1–4 and 6 add ajw every frame. Style 5 moves by ajw
-                // toward ajv and stops exactly on it, without overshoot.
+                // Move styles 1..6. Styles 1–4 and 6 add the move every frame. Style 5 moves by the move
+                // toward the target and stops exactly on it, without overshoot.
                 switch (*(sbyte*)((nint)self + i * 56 + 36) - 1)
                 {
                 case 0:
@@ -416,60 +416,60 @@ internal partial class Module
                 case 2:
                 case 3:
                 case 5:
-                    *(int*)((nint)self + i * 56) = *(int*)((nint)self + i * 56) + ajw(self, i);
+                    *(int*)((nint)self + i * 56) = *(int*)((nint)self + i * 56) + c_industry_get_move(self, i);
                     break;
                 case 4:
-                    if (*(int*)((nint)self + i * 56) < ajv(self, i))
+                    if (*(int*)((nint)self + i * 56) < c_industry_get_target(self, i))
                     {
-                        *(int*)((nint)self + i * 56) = *(int*)((nint)self + i * 56) + ajw(self, i);
-                        if (*(int*)((nint)self + i * 56) > ajv(self, i))
+                        *(int*)((nint)self + i * 56) = *(int*)((nint)self + i * 56) + c_industry_get_move(self, i);
+                        if (*(int*)((nint)self + i * 56) > c_industry_get_target(self, i))
                         {
-                            *(int*)((nint)self + i * 56) = ajv(self, i);
+                            *(int*)((nint)self + i * 56) = c_industry_get_target(self, i);
                         }
                     }
-                    if (*(int*)((nint)self + i * 56) > ajv(self, i))
+                    if (*(int*)((nint)self + i * 56) > c_industry_get_target(self, i))
                     {
-                        *(int*)((nint)self + i * 56) = *(int*)((nint)self + i * 56) - ajw(self, i);
-                        if (*(int*)((nint)self + i * 56) < ajv(self, i))
+                        *(int*)((nint)self + i * 56) = *(int*)((nint)self + i * 56) - c_industry_get_move(self, i);
+                        if (*(int*)((nint)self + i * 56) < c_industry_get_target(self, i))
                         {
-                            *(int*)((nint)self + i * 56) = ajv(self, i);
+                            *(int*)((nint)self + i * 56) = c_industry_get_target(self, i);
                         }
                     }
                     break;
                 }
-                // Styles 2 and 3 clamp at ajt from above, and styles 2 and 4 clamp at aju from
+                // Styles 2 and 3 clamp at the max from above, and styles 2 and 4 clamp at the min from
                 // below. Style 2 therefore clamps both ways.
                 if (*(sbyte*)((nint)self + i * 56 + 36) == 2 || *(sbyte*)((nint)self + i * 56 + 36) == 3)
                 {
-                    if (*(int*)((nint)self + i * 56) > ajt(self, i))
+                    if (*(int*)((nint)self + i * 56) > c_industry_get_max(self, i))
                     {
-                        *(int*)((nint)self + i * 56) = ajt(self, i);
+                        *(int*)((nint)self + i * 56) = c_industry_get_max(self, i);
                     }
                 }
                 if (*(sbyte*)((nint)self + i * 56 + 36) == 2 || *(sbyte*)((nint)self + i * 56 + 36) == 4)
                 {
-                    if (*(int*)((nint)self + i * 56) < aju(self, i))
+                    if (*(int*)((nint)self + i * 56) < c_industry_get_min(self, i))
                     {
-                        *(int*)((nint)self + i * 56) = aju(self, i);
+                        *(int*)((nint)self + i * 56) = c_industry_get_min(self, i);
                     }
                 }
-                // Style 6 wraps instead of clamping. For example, ajt 100, aju 0 and a value of
+                // Style 6 wraps instead of clamping. For example, max 100, min 0 and a value of
                 // 103 give 103-100+0-1 = 2. Message 4 is posted on each wrap.
                 if (*(sbyte*)((nint)self + i * 56 + 36) == 6)
                 {
-                    if (*(int*)((nint)self + i * 56) > ajt(self, i))
+                    if (*(int*)((nint)self + i * 56) > c_industry_get_max(self, i))
                     {
-                        *(int*)((nint)self + i * 56) = *(int*)((nint)self + i * 56) - ajt(self, i) + aju(self, i) - 1;
+                        *(int*)((nint)self + i * 56) = *(int*)((nint)self + i * 56) - c_industry_get_max(self, i) + c_industry_get_min(self, i) - 1;
                         c_industry_post_message(self, i, 4);
                     }
-                    if (*(int*)((nint)self + i * 56) < aju(self, i))
+                    if (*(int*)((nint)self + i * 56) < c_industry_get_min(self, i))
                     {
-                        *(int*)((nint)self + i * 56) = *(int*)((nint)self + i * 56) - aju(self, i) + ajt(self, i) + 1;
+                        *(int*)((nint)self + i * 56) = *(int*)((nint)self + i * 56) - c_industry_get_min(self, i) + c_industry_get_max(self, i) + 1;
                         c_industry_post_message(self, i, 4);
                     }
                 }
-                // Edge messages: 0 on first reaching ajt or above, 1 on first reaching aju or
-                // below, and 2 when the value first equals ajv.
+                // Edge messages: 0 on first reaching the max or above, 1 on first reaching the min or
+                // below, and 2 when the value first equals the target.
                 if (c_industry_get_limit_state(self, i) == 1 && limit_state != 1)
                 {
                     c_industry_post_message(self, i, 0);
@@ -559,35 +559,35 @@ internal partial class Module
     }
 
     /// <summary>
-    /// The smaller of the current value and ajv.
+    /// The smaller of the current value and the target.
     /// </summary>
     public unsafe static int c_industry_get_lower(Cc_industry* self, short nomber)
     {
         int result;
-        if (ajv(self, nomber) > *(int*)((nint)self + nomber * 56))
+        if (c_industry_get_target(self, nomber) > *(int*)((nint)self + nomber * 56))
         {
             result = *(int*)((nint)self + nomber * 56);
         }
         else
         {
-            result = ajv(self, nomber);
+            result = c_industry_get_target(self, nomber);
         }
         return result;
     }
 
     /// <summary>
-    /// The larger of the current value and ajv.
+    /// The larger of the current value and the target.
     /// </summary>
     public unsafe static int c_industry_get_upper(Cc_industry* self, short nomber)
     {
         int result;
-        if (ajv(self, nomber) < *(int*)((nint)self + nomber * 56))
+        if (c_industry_get_target(self, nomber) < *(int*)((nint)self + nomber * 56))
         {
             result = *(int*)((nint)self + nomber * 56);
         }
         else
         {
-            result = ajv(self, nomber);
+            result = c_industry_get_target(self, nomber);
         }
         return result;
     }
@@ -595,11 +595,11 @@ internal partial class Module
     public unsafe static sbyte c_industry_get_limit_state(Cc_industry* self, short nomber)
     {
         sbyte result;
-        if (ajt(self, nomber) <= *(int*)((nint)self + nomber * 56))
+        if (c_industry_get_max(self, nomber) <= *(int*)((nint)self + nomber * 56))
         {
             result = 1;
         }
-        else if (aju(self, nomber) >= *(int*)((nint)self + nomber * 56))
+        else if (c_industry_get_min(self, nomber) >= *(int*)((nint)self + nomber * 56))
         {
             result = 2;
         }
@@ -613,11 +613,11 @@ internal partial class Module
     public unsafe static sbyte c_industry_get_target_state(Cc_industry* self, short nomber)
     {
         sbyte result;
-        if (ajv(self, nomber) > *(int*)((nint)self + nomber * 56))
+        if (c_industry_get_target(self, nomber) > *(int*)((nint)self + nomber * 56))
         {
             result = 1;
         }
-        else if (ajv(self, nomber) < *(int*)((nint)self + nomber * 56))
+        else if (c_industry_get_target(self, nomber) < *(int*)((nint)self + nomber * 56))
         {
             result = 2;
         }
@@ -666,28 +666,28 @@ internal partial class Module
         *(int*)((nint)self + nomber * 56) = *(int*)((nint)self + nomber * 56) + attackcount;
         if (*(sbyte*)((nint)self + nomber * 56 + 36) == 2 || *(sbyte*)((nint)self + nomber * 56 + 36) == 3)
         {
-            if (*(int*)((nint)self + nomber * 56) > ajt(self, nomber))
+            if (*(int*)((nint)self + nomber * 56) > c_industry_get_max(self, nomber))
             {
-                *(int*)((nint)self + nomber * 56) = ajt(self, nomber);
+                *(int*)((nint)self + nomber * 56) = c_industry_get_max(self, nomber);
             }
         }
         if (*(sbyte*)((nint)self + nomber * 56 + 36) == 2 || *(sbyte*)((nint)self + nomber * 56 + 36) == 4)
         {
-            if (*(int*)((nint)self + nomber * 56) < aju(self, nomber))
+            if (*(int*)((nint)self + nomber * 56) < c_industry_get_min(self, nomber))
             {
-                *(int*)((nint)self + nomber * 56) = aju(self, nomber);
+                *(int*)((nint)self + nomber * 56) = c_industry_get_min(self, nomber);
             }
         }
         if (*(sbyte*)((nint)self + nomber * 56 + 36) == 6)
         {
-            if (*(int*)((nint)self + nomber * 56) > ajt(self, nomber))
+            if (*(int*)((nint)self + nomber * 56) > c_industry_get_max(self, nomber))
             {
-                *(int*)((nint)self + nomber * 56) = *(int*)((nint)self + nomber * 56) - ajt(self, nomber) + aju(self, nomber) - 1;
+                *(int*)((nint)self + nomber * 56) = *(int*)((nint)self + nomber * 56) - c_industry_get_max(self, nomber) + c_industry_get_min(self, nomber) - 1;
                 c_industry_post_message(self, nomber, 4);
             }
-            if (*(int*)((nint)self + nomber * 56) < aju(self, nomber))
+            if (*(int*)((nint)self + nomber * 56) < c_industry_get_min(self, nomber))
             {
-                *(int*)((nint)self + nomber * 56) = *(int*)((nint)self + nomber * 56) - aju(self, nomber) + ajt(self, nomber) + 1;
+                *(int*)((nint)self + nomber * 56) = *(int*)((nint)self + nomber * 56) - c_industry_get_min(self, nomber) + c_industry_get_max(self, nomber) + 1;
                 c_industry_post_message(self, nomber, 4);
             }
         }
@@ -706,23 +706,23 @@ internal partial class Module
     }
 
     /// <summary>
-    /// Current value divided by ajt. The upper and lower variants use the same divisor.
+    /// Current value divided by the max. The upper and lower variants use the same divisor.
     /// </summary>
     public unsafe static float c_industry_get_rate(Cc_industry* self, short nomber)
     {
-        float result = (float)(*(int*)((nint)self + nomber * 56)) / (float)ajt(self, nomber);
+        float result = (float)(*(int*)((nint)self + nomber * 56)) / (float)c_industry_get_max(self, nomber);
         return result;
     }
 
     public unsafe static float c_industry_get_upper_rate(Cc_industry* self, short nomber)
     {
-        float result = (float)c_industry_get_upper(self, nomber) / (float)ajt(self, nomber);
+        float result = (float)c_industry_get_upper(self, nomber) / (float)c_industry_get_max(self, nomber);
         return result;
     }
 
     public unsafe static float c_industry_get_lower_rate(Cc_industry* self, short nomber)
     {
-        float result = (float)c_industry_get_lower(self, nomber) / (float)ajt(self, nomber);
+        float result = (float)c_industry_get_lower(self, nomber) / (float)c_industry_get_max(self, nomber);
         return result;
     }
 
