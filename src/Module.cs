@@ -99,7 +99,7 @@ internal partial class Module
     /// 511, 0 right and 128 down as e_math_get_angle measures. The drawn box, widened by the pen
     /// size, is marked dirty.
     /// </summary>
-    public unsafe static void akx(Ce_industry* self, HDC__** hdc, Cunit* z_unit)
+    public unsafe static void e_industry_draw_unit(Ce_industry* self, HDC__** hdc, Cunit* z_unit)
     {
         short c = *(short*)((nint)self + 315544);
         short mc = *(short*)((nint)self + 315546);
@@ -189,7 +189,7 @@ internal partial class Module
     /// <summary>
     /// 1 when rect (left, top, right, bottom) lies inside screen, else 0.
     /// </summary>
-    public unsafe static int alf(Ce_industry* self, tagRECT rect, tagRECT screen)
+    public unsafe static int e_industry_is_inside(Ce_industry* self, tagRECT rect, tagRECT screen)
     {
         if (*(int*)((nint)(&rect)) < *(int*)((nint)(&screen)) || *(int*)((nint)(&rect) + 4) < *(int*)((nint)(&screen) + 4) || *(int*)((nint)(&rect) + 8) > *(int*)((nint)(&screen) + 8) || *(int*)((nint)(&rect) + 12) > *(int*)((nint)(&screen) + 12))
         {
@@ -202,7 +202,7 @@ internal partial class Module
     /// Adds the work unit at 292176 to the level, refused at 500 like the add_* functions. The wait
     /// (+4) and count (+8) of the work unit become the start and end frames.
     /// </summary>
-    public unsafe static void alx(Ce_industry* self, int level)
+    public unsafe static void e_industry_add_work_unit(Ce_industry* self, int level)
     {
         if (*(int*)((nint)self + 292140 + level * 4) >= 500)
         {
@@ -223,7 +223,7 @@ internal partial class Module
     /// <summary>
     /// Position nomber of the 256 before the records at 1584: x, y and angle.
     /// </summary>
-    public unsafe static void amz(Cf_industry* self, short nomber, short x, short y, short a)
+    public unsafe static void f_industry_set_position(Cf_industry* self, short nomber, short x, short y, short a)
     {
         *(short*)((nint)self + nomber * 6) = x;
         *(short*)((nint)self + nomber * 6 + 2) = y;

@@ -974,7 +974,7 @@ internal partial class Module
                     }
                     *(short*)((nint)self + 315544) = (short)(*(int*)((nint)self + 16988 + i * 38000 + unit * 76 + 8) - *(int*)((nint)self + 315492 + i * 4));
                     *(short*)((nint)self + 315546) = (short)(*(int*)((nint)self + 16988 + i * 38000 + unit * 76 + 8) - *(int*)((nint)self + 16988 + i * 38000 + unit * 76 + 4));
-                    akx(self, hdc, (Cunit*)((nint)self + 16988 + i * 38000 + unit * 76));
+                    e_industry_draw_unit(self, hdc, (Cunit*)((nint)self + 16988 + i * 38000 + unit * 76));
                 }
             }
             else
@@ -990,7 +990,7 @@ internal partial class Module
                         }
                         *(short*)((nint)self + 315544) = (short)(*(int*)((nint)self + 16988 + i * 38000 + unit * 76 + 8) - *(int*)((nint)self + 315492 + i * 4));
                         *(short*)((nint)self + 315546) = (short)(*(int*)((nint)self + 16988 + i * 38000 + unit * 76 + 8) - *(int*)((nint)self + 16988 + i * 38000 + unit * 76 + 4));
-                        akx(self, hdc, (Cunit*)((nint)self + 16988 + i * 38000 + unit * 76));
+                        e_industry_draw_unit(self, hdc, (Cunit*)((nint)self + 16988 + i * 38000 + unit * 76));
                     }
                     *(short*)((nint)self + 286) = (short)(*(short*)((nint)self + 286) + 1);
                 }
@@ -1547,7 +1547,7 @@ internal partial class Module
             *(int*)((nint)self + 292184) = *(int*)((nint)self + 292252 + pointa * 228 + 8) + rand() % (*(int*)((nint)self + 292252 + pointa * 228 + 160) + 1) + *(int*)((nint)self + 292252 + pointa * 228 + 84) * i / units;
             *(short*)((nint)self + 292236) = (short)(*(short*)((nint)self + 292252 + pointa * 228 + 60) + rand() % (*(short*)((nint)self + 292252 + pointa * 228 + 212) + 1) + *(short*)((nint)self + 292252 + pointa * 228 + 136) * i / units);
             *(short*)((nint)self + 292238) = (short)(*(short*)((nint)self + 292252 + pointa * 228 + 62) + rand() % (*(short*)((nint)self + 292252 + pointa * 228 + 214) + 1) + *(short*)((nint)self + 292252 + pointa * 228 + 138) * i / units);
-            alx(self, create_level);
+            e_industry_add_work_unit(self, create_level);
         }
     }
 
@@ -1938,12 +1938,12 @@ internal partial class Module
     }
 
     /// <summary>
-    /// Does nothing unless alf accepts the rectangle at 294532 against the screen rect. It redraws
-    /// through the two memory DCs and marks the area dirty so the next flip shows it.
+    /// Does nothing unless the rectangle at 294532 lies inside the screen rect. It redraws through
+    /// the two memory DCs and marks the area dirty so the next flip shows it.
     /// </summary>
     public unsafe static void e_industry_draw_alpha(Ce_industry* self, HDC__** hdc, short alpha_p)
     {
-        if (alf(self, *(tagRECT*)((nint)self + 294532), *(tagRECT*)((nint)self + 288)) == 0)
+        if (e_industry_is_inside(self, *(tagRECT*)((nint)self + 294532), *(tagRECT*)((nint)self + 288)) == 0)
         {
         }
         else
@@ -1998,7 +1998,7 @@ internal partial class Module
         short range = (short)(nom2 - nom1);
         for (short step = 0; step <= range; step = (short)(step + 1))
         {
-            amz(self, (short)(nom1 + step), (short)((sx2 - sx1) * step / range + sx1), (short)((sy2 - sy1) * step / range + sy1), (short)((sa2 - sa1) * step / range + sa1));
+            f_industry_set_position(self, (short)(nom1 + step), (short)((sx2 - sx1) * step / range + sx1), (short)((sy2 - sy1) * step / range + sy1), (short)((sa2 - sa1) * step / range + sa1));
         }
     }
 
