@@ -231,10 +231,11 @@ internal partial class Module
     }
 
     /// <summary>
-    /// aou..apa prepare what lib_buffer_check reads: the 180 counts at 0, the full (720) and partial
-    /// (1440) thresholds, the state, item count and item ids of the 77 entries at 2160, the cursor.
+    /// These seven steps of lib_buffer_init prepare what lib_buffer_check reads: the 180 counts at
+    /// 0, the full (720) and partial (1440) thresholds, the state, item count and item ids of the 77
+    /// entries at 2160, the cursor.
     /// </summary>
-    public unsafe static void aou(Clib_buffer* self)
+    public unsafe static void lib_buffer_clear_counts(Clib_buffer* self)
     {
         for (int i = 0; i < 180; i++)
         {
@@ -242,7 +243,7 @@ internal partial class Module
         }
     }
 
-    public unsafe static void aov(Clib_buffer* self)
+    public unsafe static void lib_buffer_init_full_thresholds(Clib_buffer* self)
     {
         for (int i = 0; i < 180; i++)
         {
@@ -250,7 +251,7 @@ internal partial class Module
         }
     }
 
-    public unsafe static void aow(Clib_buffer* self)
+    public unsafe static void lib_buffer_init_partial_thresholds(Clib_buffer* self)
     {
         for (int i = 0; i < 180; i++)
         {
@@ -258,7 +259,7 @@ internal partial class Module
         }
     }
 
-    public unsafe static void aox(Clib_buffer* self)
+    public unsafe static void lib_buffer_clear_states(Clib_buffer* self)
     {
         for (int i = 0; i < 77; i++)
         {
@@ -266,7 +267,7 @@ internal partial class Module
         }
     }
 
-    public unsafe static void aoy(Clib_buffer* self)
+    public unsafe static void lib_buffer_clear_item_counts(Clib_buffer* self)
     {
         for (int i = 0; i < 77; i++)
         {
@@ -274,7 +275,7 @@ internal partial class Module
         }
     }
 
-    public unsafe static void aoz(Clib_buffer* self)
+    public unsafe static void lib_buffer_clear_items(Clib_buffer* self)
     {
         for (int i = 0; i < 77; i++)
         {
@@ -285,7 +286,7 @@ internal partial class Module
         }
     }
 
-    public unsafe static void apa(Clib_buffer* self)
+    public unsafe static void lib_buffer_clear_pointa(Clib_buffer* self)
     {
         *(short*)((nint)self + 2780) = 0;
     }

@@ -2284,13 +2284,13 @@ internal partial class Module
     [SpecialName]
     public unsafe static Clib_buffer* lib_buffer_init(Clib_buffer* self)
     {
-        aou(self);
-        aov(self);
-        aow(self);
-        aox(self);
-        aoy(self);
-        aoz(self);
-        apa(self);
+        lib_buffer_clear_counts(self);
+        lib_buffer_init_full_thresholds(self);
+        lib_buffer_init_partial_thresholds(self);
+        lib_buffer_clear_states(self);
+        lib_buffer_clear_item_counts(self);
+        lib_buffer_clear_items(self);
+        lib_buffer_clear_pointa(self);
         // The cursor jumps before each group, so the groups start at entries 1, 7, 12, 18 and 25.
         // The groups are laid out back to back with no gaps, and the last group reaches entry 43,
         // inside the 1..44 range that check reads.
