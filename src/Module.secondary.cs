@@ -1099,20 +1099,20 @@ internal partial class Module
     /// <summary>
     /// Pattern records are 16 bytes at 282988. Field 0 being 0 selects a pen, otherwise a brush,
     /// and each time the other drawing tool is replaced by a stock object. The index is base +
-    /// zzzzz + (int)(field6 * factor@315540) * field4. For example, base 10, zzzzz 1, field6 4,
+    /// pass + (int)(field6 * factor@315540) * field4. For example, base 10, pass 1, field6 4,
     /// factor 0.5 and field4 3 give 10+1+2*3 = 17.
     /// </summary>
-    public unsafe static void e_industry_select_color(Ce_industry* self, HDC__** hdc, short c_p, short c, short mc, short zzzzz)
+    public unsafe static void e_industry_select_color(Ce_industry* self, HDC__** hdc, short c_p, short c, short mc, short pass)
     {
         if (*(short*)((nint)self + 282988 + c_p * 16) == 0)
         {
             SelectObject(*hdc, GetStockObject(5));
-            SelectObject(*hdc, (void*)(*(int*)((nint)self + 2636 + (*(short*)((nint)self + 282988 + c_p * 16 + 2) + zzzzz + (int)(double)(*(short*)((nint)self + 282988 + c_p * 16 + 6) * *(float*)((nint)self + 315540)) * *(short*)((nint)self + 282988 + c_p * 16 + 4)) * 8)));
+            SelectObject(*hdc, (void*)(*(int*)((nint)self + 2636 + (*(short*)((nint)self + 282988 + c_p * 16 + 2) + pass + (int)(double)(*(short*)((nint)self + 282988 + c_p * 16 + 6) * *(float*)((nint)self + 315540)) * *(short*)((nint)self + 282988 + c_p * 16 + 4)) * 8)));
         }
         else
         {
             SelectObject(*hdc, GetStockObject(8));
-            SelectObject(*hdc, (void*)(*(int*)((nint)self + 308 + (*(short*)((nint)self + 282988 + c_p * 16 + 2) + zzzzz + (int)(double)(*(short*)((nint)self + 282988 + c_p * 16 + 6) * *(float*)((nint)self + 315540)) * *(short*)((nint)self + 282988 + c_p * 16 + 4)) * 8)));
+            SelectObject(*hdc, (void*)(*(int*)((nint)self + 308 + (*(short*)((nint)self + 282988 + c_p * 16 + 2) + pass + (int)(double)(*(short*)((nint)self + 282988 + c_p * 16 + 6) * *(float*)((nint)self + 315540)) * *(short*)((nint)self + 282988 + c_p * 16 + 4)) * 8)));
         }
     }
 
