@@ -710,20 +710,17 @@ internal partial class Module
     /// </summary>
     public unsafe static float c_industry_get_rate(Cc_industry* self, short nomber)
     {
-        float result = (float)(*(int*)((nint)self + nomber * 56)) / (float)c_industry_get_max(self, nomber);
-        return result;
+        return (float)(*(int*)((nint)self + nomber * 56)) / (float)c_industry_get_max(self, nomber);
     }
 
     public unsafe static float c_industry_get_upper_rate(Cc_industry* self, short nomber)
     {
-        float result = (float)c_industry_get_upper(self, nomber) / (float)c_industry_get_max(self, nomber);
-        return result;
+        return (float)c_industry_get_upper(self, nomber) / (float)c_industry_get_max(self, nomber);
     }
 
     public unsafe static float c_industry_get_lower_rate(Cc_industry* self, short nomber)
     {
-        float result = (float)c_industry_get_lower(self, nomber) / (float)c_industry_get_max(self, nomber);
-        return result;
+        return (float)c_industry_get_lower(self, nomber) / (float)c_industry_get_max(self, nomber);
     }
 
     public unsafe static void c_industry_link_count(Cc_industry* self, short nomber, int* pointa)
@@ -732,26 +729,22 @@ internal partial class Module
 
     public static float fabsf(float _X)
     {
-        float result = (float)fabs(_X);
-        return result;
+        return (float)fabs(_X);
     }
 
     public static float tanf(float _X)
     {
-        float result = (float)tan((double)_X);
-        return result;
+        return (float)tan((double)_X);
     }
 
     public static float abs(float _X)
     {
-        float result = fabsf(_X);
-        return result;
+        return fabsf(_X);
     }
 
     public static float tan(float _X)
     {
-        float result = tanf(_X);
-        return result;
+        return tanf(_X);
     }
 
     /// <summary>
@@ -851,11 +844,11 @@ internal partial class Module
         int r2 = (byte)c2;
         int g2 = (byte)(c2 >> 8);
         int b2 = (byte)(c2 >> 16);
-        short result = e_industry_find_free_pen(self);
+        short first = e_industry_find_free_pen(self);
         if (count == 1)
         {
-            *(int*)((nint)self + 2636 + result * 8) = (int)CreatePen(0, size_1, (uint)(byte)r1 | (uint)(byte)g1 << 8 | (uint)(byte)b1 << 16);
-            *(sbyte*)((nint)self + 2636 + result * 8 + 4) = (sbyte)size_1;
+            *(int*)((nint)self + 2636 + first * 8) = (int)CreatePen(0, size_1, (uint)(byte)r1 | (uint)(byte)g1 << 8 | (uint)(byte)b1 << 16);
+            *(sbyte*)((nint)self + 2636 + first * 8 + 4) = (sbyte)size_1;
         }
         else
         {
@@ -864,11 +857,11 @@ internal partial class Module
                 int red = r1 + (r2 - r1) * i / (count - 1);
                 int green = g1 + (g2 - g1) * i / (count - 1);
                 int blue = b1 + (b2 - b1) * i / (count - 1);
-                *(int*)((nint)self + 2636 + (i + result) * 8) = (int)CreatePen(0, size_1 + (size_2 - size_1) * i / (count - 1), (uint)(byte)red | (uint)(byte)green << 8 | (uint)(byte)blue << 16);
-                *(sbyte*)((nint)self + 2636 + (i + result) * 8 + 4) = (sbyte)(size_1 + (size_2 - size_1) * i / (count - 1));
+                *(int*)((nint)self + 2636 + (i + first) * 8) = (int)CreatePen(0, size_1 + (size_2 - size_1) * i / (count - 1), (uint)(byte)red | (uint)(byte)green << 8 | (uint)(byte)blue << 16);
+                *(sbyte*)((nint)self + 2636 + (i + first) * 8 + 4) = (sbyte)(size_1 + (size_2 - size_1) * i / (count - 1));
             }
         }
-        return result;
+        return first;
     }
 
     /// <summary>
@@ -944,8 +937,7 @@ internal partial class Module
     /// </summary>
     public unsafe static short e_industry_scale(Ce_industry* self, short p1, short p2)
     {
-        short result = (short)(int)(double)(p2 - (p2 - p1) * *(float*)((nint)self + 315536));
-        return result;
+        return (short)(int)(double)(p2 - (p2 - p1) * *(float*)((nint)self + 315536));
     }
 
     /// <summary>
@@ -1092,8 +1084,7 @@ internal partial class Module
             }
             e_industry_create_brush(self, gra_pt, (uint)(byte)red1 | (uint)(byte)green1 << 8 | (uint)(byte)blue1 << 16, (uint)(byte)red2 | (uint)(byte)green2 << 8 | (uint)(byte)blue2 << 16);
         }
-        short result = first;
-        return result;
+        return first;
     }
 
     /// <summary>
@@ -1177,8 +1168,7 @@ internal partial class Module
             }
             e_industry_create_pen(self, gra_pt, size1, size2, (uint)(byte)red1 | (uint)(byte)green1 << 8 | (uint)(byte)blue1 << 16, (uint)(byte)red2 | (uint)(byte)green2 << 8 | (uint)(byte)blue2 << 16);
         }
-        short result = first;
-        return result;
+        return first;
     }
 
     public unsafe static void e_industry_init_screen(Ce_industry* self, HDC__** hdc, int x1, int y1, int x2, int y2)
@@ -1196,8 +1186,7 @@ internal partial class Module
         for (i = 0; *(sbyte*)((nint)self + 308 + i * 8 + 4) != 0; i++)
         {
         }
-        short result = (short)i;
-        return result;
+        return (short)i;
     }
 
     public unsafe static short e_industry_find_free_pen(Ce_industry* self)
@@ -1206,8 +1195,7 @@ internal partial class Module
         for (i = 0; *(sbyte*)((nint)self + 2636 + i * 8 + 4) != 0; i++)
         {
         }
-        short result = (short)i;
-        return result;
+        return (short)i;
     }
 
     /// <summary>
@@ -1628,8 +1616,7 @@ internal partial class Module
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe static bool e_industry_check_rect(Ce_industry* self, tagRECT* r_rect)
     {
-        bool result = true;
-        return result;
+        return true;
     }
 
     /// <summary>
@@ -1891,8 +1878,7 @@ internal partial class Module
             }
             tries = (short)(tries - 1);
         }
-        short result = *(short*)((nint)self + 315520 + level * 2);
-        return result;
+        return *(short*)((nint)self + 315520 + level * 2);
     }
 
     /// <summary>
@@ -2017,8 +2003,7 @@ internal partial class Module
         for (i = 0; *(byte*)((nint)self + 1584 + i * 144 + 32) == 1; i++)
         {
         }
-        short result = i;
-        return result;
+        return i;
     }
 
     public unsafe static void f_industry_reset_search(Cf_industry* self)
@@ -2131,8 +2116,7 @@ internal partial class Module
         {
             angle = (int)(double)(*(float*)((nint)self + 5316 + (index * sign_x + 50) * 4));
         }
-        int result = angle;
-        return result;
+        return angle;
     }
 
     /// <summary>
@@ -2142,8 +2126,7 @@ internal partial class Module
     {
         int dx = x_2 - x_1;
         int dy = y_2 - y_1;
-        int result = (int)sqrt((double)dx * (double)dx + dy * dy);
-        return result;
+        return (int)sqrt((double)dx * (double)dx + dy * dy);
     }
 
     /// <summary>
@@ -2156,8 +2139,7 @@ internal partial class Module
         {
             level = 15;
         }
-        short result = level;
-        return result;
+        return level;
     }
 
     /// <summary>
@@ -2718,8 +2700,7 @@ internal partial class Module
         *(short*)((nint)self + 43044) = (short)(*(short*)((nint)self + 43044) + 1);
         *(short*)((nint)self + *(short*)((nint)self + 43060) * 36 + 30) = in_sub;
         u_industry_apply_status(self, *(short*)((nint)self + 43060));
-        short result = *(short*)((nint)self + 43060);
-        return result;
+        return *(short*)((nint)self + 43060);
     }
 
     public unsafe static void u_industry_delete(Cu_industry* self, short pointa)
@@ -2799,7 +2780,6 @@ internal partial class Module
     /// </summary>
     public unsafe static short u_industry_search_rect(Cu_industry* self, short x1, short y1, short x2, short y2, short check_type)
     {
-        short result;
         while (true)
         {
             *(short*)((nint)self + 43068) = u_industry_search_next(self);
@@ -2831,8 +2811,7 @@ internal partial class Module
                 return *(short*)((nint)self + 43068);
             }
         }
-        result = *(short*)((nint)self + 43068);
-        return result;
+        return *(short*)((nint)self + 43068);
     }
 
     public unsafe static void u_industry_set_area(Cu_industry* self, short x1, short y1, short x2, short y2)
