@@ -116,8 +116,8 @@ internal partial class Module
         {
             int angle = (*(short*)((nint)z_unit + 52) + *(short*)((nint)z_unit + 54) * t + 128) & 511;
             short radius = e_industry_scale(self, *(short*)((nint)z_unit + 44), *(short*)((nint)z_unit + 46));
-            int x = (int)(double)(*(short*)((nint)z_unit + 12) + *(short*)((nint)z_unit + 60) * t + *(float*)((nint)self + 9216 + angle * 4) * radius);
-            int y = (int)(double)(*(short*)((nint)z_unit + 20) + *(short*)((nint)z_unit + 62) * t + *(float*)((nint)self + 7164 + angle * 4) * radius);
+            int x = (int)(*(short*)((nint)z_unit + 12) + *(short*)((nint)z_unit + 60) * t + *(float*)((nint)self + 9216 + angle * 4) * radius);
+            int y = (int)(*(short*)((nint)z_unit + 20) + *(short*)((nint)z_unit + 62) * t + *(float*)((nint)self + 7164 + angle * 4) * radius);
             int w = e_industry_scale(self, *(short*)((nint)z_unit + 28), *(short*)((nint)z_unit + 30));
             int h = ((*(short*)z_unit == 2) ? e_industry_scale(self, *(short*)((nint)z_unit + 32), *(short*)((nint)z_unit + 34)) : w);
             // Each pass of a level with a pattern count draws the shape smaller.
@@ -158,8 +158,8 @@ internal partial class Module
                 {
                     int angle = (*(short*)((nint)z_unit + 52 + i * 2) + *(short*)((nint)z_unit + 36 + i * 2) * t + 128) & 511;
                     int radius = *(short*)((nint)z_unit + 44 + i * 2) + *(short*)((nint)z_unit + 28 + i * 2) * t;
-                    x += (int)(double)(*(float*)((nint)self + 9216 + angle * 4) * radius);
-                    y += (int)(double)(*(float*)((nint)self + 7164 + angle * 4) * radius);
+                    x += (int)(*(float*)((nint)self + 9216 + angle * 4) * radius);
+                    y += (int)(*(float*)((nint)self + 7164 + angle * 4) * radius);
                 }
                 *(int*)((nint)points + i * 8) = x;
                 *(int*)((nint)points + i * 8 + 4) = y;

@@ -895,12 +895,12 @@ internal partial class Module
             // Linear. For example, s1 0, s2 100, c 25 and mc 100 give 75, and c = mc gives s1.
             return (short)(s2 - (s2 - s1) * c / mc);
         case 1:
-            return (short)(int)(double)(s2 - (s2 - s1) * *(float*)((nint)self + 14936 + c * 512 / mc * 4));
+            return (short)(int)(s2 - (s2 - s1) * *(float*)((nint)self + 14936 + c * 512 / mc * 4));
         case 2:
-            return (short)(int)(double)(s1 + (s2 - s1) * *(float*)((nint)self + 14936 + (mc - c) * 512 / mc * 4));
+            return (short)(int)(s1 + (s2 - s1) * *(float*)((nint)self + 14936 + (mc - c) * 512 / mc * 4));
         case 3:
             // At c = mc/2 the index is 0, the turning point of the out-and-back curve.
-            return (short)(int)(double)(s2 - (s2 - s1) * *(float*)((nint)self + 14936 + abs(c * 1024 / mc - 512) * 4));
+            return (short)(int)(s2 - (s2 - s1) * *(float*)((nint)self + 14936 + abs(c * 1024 / mc - 512) * 4));
         default:
             return 0;
         }
@@ -937,7 +937,7 @@ internal partial class Module
     /// </summary>
     public unsafe static short e_industry_scale(Ce_industry* self, short p1, short p2)
     {
-        return (short)(int)(double)(p2 - (p2 - p1) * *(float*)((nint)self + 315536));
+        return (short)(int)(p2 - (p2 - p1) * *(float*)((nint)self + 315536));
     }
 
     /// <summary>
@@ -1098,12 +1098,12 @@ internal partial class Module
         if (*(short*)((nint)self + 282988 + c_p * 16) == 0)
         {
             SelectObject(*hdc, GetStockObject(5));
-            SelectObject(*hdc, (void*)(*(int*)((nint)self + 2636 + (*(short*)((nint)self + 282988 + c_p * 16 + 2) + pass + (int)(double)(*(short*)((nint)self + 282988 + c_p * 16 + 6) * *(float*)((nint)self + 315540)) * *(short*)((nint)self + 282988 + c_p * 16 + 4)) * 8)));
+            SelectObject(*hdc, (void*)(*(int*)((nint)self + 2636 + (*(short*)((nint)self + 282988 + c_p * 16 + 2) + pass + (int)(*(short*)((nint)self + 282988 + c_p * 16 + 6) * *(float*)((nint)self + 315540)) * *(short*)((nint)self + 282988 + c_p * 16 + 4)) * 8)));
         }
         else
         {
             SelectObject(*hdc, GetStockObject(8));
-            SelectObject(*hdc, (void*)(*(int*)((nint)self + 308 + (*(short*)((nint)self + 282988 + c_p * 16 + 2) + pass + (int)(double)(*(short*)((nint)self + 282988 + c_p * 16 + 6) * *(float*)((nint)self + 315540)) * *(short*)((nint)self + 282988 + c_p * 16 + 4)) * 8)));
+            SelectObject(*hdc, (void*)(*(int*)((nint)self + 308 + (*(short*)((nint)self + 282988 + c_p * 16 + 2) + pass + (int)(*(short*)((nint)self + 282988 + c_p * 16 + 6) * *(float*)((nint)self + 315540)) * *(short*)((nint)self + 282988 + c_p * 16 + 4)) * 8)));
         }
     }
 
@@ -1654,8 +1654,8 @@ internal partial class Module
             // from the same count.
             int range = *(short*)((nint)self + 295266) * *(short*)((nint)self + 295268) / *(short*)((nint)self + 295264);
             int angle = rand() % 512;
-            x1 = (short)(int)(double)(x1 + *(float*)((nint)self + 9216 + angle * 4) * range);
-            y1 = (short)(int)(double)(y1 + *(float*)((nint)self + 7164 + angle * 4) * range);
+            x1 = (short)(int)(x1 + *(float*)((nint)self + 9216 + angle * 4) * range);
+            y1 = (short)(int)(y1 + *(float*)((nint)self + 7164 + angle * 4) * range);
         }
         // A fast path is used only when the blit origin is the same as last frame. The screen then
         // already holds everything that is unchanged, so only dirty tiles are copied.
@@ -2101,20 +2101,20 @@ internal partial class Module
             {
                 // The sign of the other axis mirrors the index around 50, so one table covers both
                 // halves of the octant pair.
-                angle = (int)(double)(*(float*)((nint)self + 4104 + (index * sign_y + 50) * 4));
+                angle = (int)(*(float*)((nint)self + 4104 + (index * sign_y + 50) * 4));
             }
             else
             {
-                angle = (int)(double)(*(float*)((nint)self + 4508 + (index * sign_y + 50) * 4));
+                angle = (int)(*(float*)((nint)self + 4508 + (index * sign_y + 50) * 4));
             }
         }
         else if (sign_y == -1)
         {
-            angle = (int)(double)(*(float*)((nint)self + 4912 + (index * sign_x + 50) * 4));
+            angle = (int)(*(float*)((nint)self + 4912 + (index * sign_x + 50) * 4));
         }
         else
         {
-            angle = (int)(double)(*(float*)((nint)self + 5316 + (index * sign_x + 50) * 4));
+            angle = (int)(*(float*)((nint)self + 5316 + (index * sign_x + 50) * 4));
         }
         return angle;
     }
@@ -2155,8 +2155,8 @@ internal partial class Module
             level = 15f;
         }
         float power = (float)(2.5 * level + 12.5);
-        gun_charge = (int)(double)(137f * level + 2048f);
-        gun_span = (int)(double)((5000f / (power / (float)((float)gun_charge / 1024.0)) + 50f) / 100f);
+        gun_charge = (int)(137f * level + 2048f);
+        gun_span = (int)((5000f / (power / (float)((float)gun_charge / 1024.0)) + 50f) / 100f);
     }
 
     public static void lib_return()
@@ -2752,10 +2752,10 @@ internal partial class Module
             switch (tirget - 1)
             {
             case 0:
-                *(short*)((nint)self + 43066) = (short)(int)(double)(*(float*)((nint)self + *(short*)((nint)self + 43064) * 36));
+                *(short*)((nint)self + 43066) = (short)(int)(*(float*)((nint)self + *(short*)((nint)self + 43064) * 36));
                 break;
             case 1:
-                *(short*)((nint)self + 43066) = (short)(int)(double)(*(float*)((nint)self + *(short*)((nint)self + 43064) * 36 + 4));
+                *(short*)((nint)self + 43066) = (short)(int)(*(float*)((nint)self + *(short*)((nint)self + 43064) * 36 + 4));
                 break;
             case 3:
                 *(short*)((nint)self + 43066) = *(short*)((nint)self + *(short*)((nint)self + 43064) * 36 + 24);
